@@ -48,9 +48,9 @@ namespace CalraLor.Stubs
 			{
 				return Format(exif);
 			}
-			if (Enum.TryParse(Name, out IptcTag tag) && this.m_Iptc.GetValues(tag).Count > 0)
+			if (Enum.TryParse(Name, out IptcTag tag) && this.m_Iptc.GetValues(tag) is { Count: > 0 } values)
 			{
-				return string.Join(", ", this.m_Iptc.GetValues(tag).Select(value => value.Value));
+				return string.Join(", ", values.Select(value => value.Value));
 			}
 			return null;
 		}
