@@ -26,7 +26,6 @@ namespace CalraLor
 	{
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tempConnectionPoint = null;
 			// These 16 bytes build the interface ID that FindConnectionPoint looks up, so they
 			// must equal the event interface ID the component exposes.
 			Guid CLSID_IExifControlEvents = new Guid(new byte[]
@@ -34,8 +33,7 @@ namespace CalraLor
 				197, 222, 202, 207, 106, 136, 117, 78, 
 				147, 84, 220, 183, 120, 197, 190, 199
 			});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref CLSID_IExifControlEvents, out tempConnectionPoint);
-			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tempConnectionPoint;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref CLSID_IExifControlEvents, out this.m_ConnectionPoint);
 			// Holds the sink helpers for this connection point; it starts empty each time Init
 			// runs.
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
