@@ -28,12 +28,12 @@ namespace CalraLor
 		{
 			// These 16 bytes build the interface ID that FindConnectionPoint looks up, so they
 			// must equal the event interface ID the component exposes.
-			Guid CLSID_IExifControlEvents = new Guid(new byte[]
+			Guid IID_IExifControlEvents = new Guid(new byte[]
 			{
 				197, 222, 202, 207, 106, 136, 117, 78, 
 				147, 84, 220, 183, 120, 197, 190, 199
 			});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref CLSID_IExifControlEvents, out this.m_ConnectionPoint);
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref IID_IExifControlEvents, out this.m_ConnectionPoint);
 			// Holds the sink helpers for this connection point; it starts empty each time Init
 			// runs.
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
