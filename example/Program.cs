@@ -1,5 +1,4 @@
 using System;
-using CalraLor;
 using CalraLor.Stubs;
 
 namespace CalraLor.Example
